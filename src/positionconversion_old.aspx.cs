@@ -259,7 +259,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
         if (_strErrorMsg.Length != 0)
         {
-            cvPosCon.IsValid = false;
+            args.IsValid = false;
             cvPosCon.ErrorMessage = _strErrorMsg;
         }
         else

@@ -1,0 +1,6 @@
+namespace LORVETRO
+{
+    public class BasePage : System.Web.UI.Page
+    {
+    }
+}
