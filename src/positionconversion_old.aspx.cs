@@ -1,4 +1,5 @@
 using System;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -66,7 +67,8 @@ public class PositionConversion_Old : LORVETRO.BasePage
             {
                 iLot = Request.QueryString["posQty"].ToString();
                 strOrigPos = iLot;
-                txtQty.Text = iLot;
+                if (!IsPostBack)
+                    txtQty.Text = iLot;
             }
 
             if (Request.QueryString["scripDet"] != null)
@@ -81,7 +83,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                 strStrikePrice = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_STRIKEPRICE).ToString());
                 strOptionType = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_OPTIONTYPE).ToString());
                 strInstrument = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_INSTRUMENTTYPE).ToString());
-                lblScripDesc.Text = strScripDesc;
+                lblScripDesc.Text = HttpUtility.HtmlEncode(strScripDesc);
             }
 
             if (Request.QueryString["prodType"] != null)
@@ -111,7 +113,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                             break;
                         default:
 
-                            if (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++")
+                            if (objLoggedinUser != null && (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++"))
                             {
                                 divConv.InnerText = "Convert from Buy " + Constants.C_S_PRODUCTTYPE_INTRADAY_TEXT + " to Buy " + Constants.C_S_PRODUCTTYPE_CARRYFORWARD_TEXT;
                             }
@@ -135,7 +137,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                             divConv.InnerText = "Convert from Sell " + Constants.C_S_PRODUCTTYPE_MARGIN_TEXT + " to Sell " + Constants.C_S_PRODUCTTYPE_DELIVERY_TEXT;
                             break;
                         default:
-                            if (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++")
+                            if (objLoggedinUser != null && (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++"))
                             {
                                 divConv.InnerText = "Convert from Sell " + Constants.C_S_PRODUCTTYPE_INTRADAY_TEXT + " to Sell " + Constants.C_S_PRODUCTTYPE_CARRYFORWARD_TEXT;
                             }
@@ -164,7 +166,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
                             break;
                         default:
-                            if (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++")
+                            if (objLoggedinUser != null && (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++"))
                             {
                                 divConv.InnerText = "Convert from Buy " + Constants.C_S_PRODUCTTYPE_CARRYFORWARD_TEXT + " to Buy " + Constants.C_S_PRODUCTTYPE_INTRADAY_TEXT;
                             }
@@ -187,7 +189,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
                             break;
                         default:
-                            if (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++")
+                            if (objLoggedinUser != null && (objLoggedinUser.ManagerVersion == "9.1.0.5+" || objLoggedinUser.ManagerVersion == "9.1.0.5++"))
                             {
                                 divConv.InnerText = "Convert from Sell " + Constants.C_S_PRODUCTTYPE_CARRYFORWARD_TEXT + " to Sell " + Constants.C_S_PRODUCTTYPE_INTRADAY_TEXT;
                             }
@@ -222,14 +224,18 @@ public class PositionConversion_Old : LORVETRO.BasePage
     {
         string _iEnteredQty = hidPosQty.Value.Trim();
         string _strErrorMsg = string.Empty;
+        int iEnteredQty;
+        bool bNumeric = int.TryParse(_iEnteredQty, out iEnteredQty);
 
         if (_iEnteredQty == string.Empty)
             _strErrorMsg += "Quantity cannot be blank";
+        else if (!bNumeric)
+            _strErrorMsg += "Quantity must be a number";
 
-        if (iMktLot != 0 && _iEnteredQty != string.Empty && Convert.ToInt32(_iEnteredQty) % iMktLot != 0)
+        if (iMktLot != 0 && bNumeric && iEnteredQty % iMktLot != 0)
             _strErrorMsg += "Entered Quantity not in multiple of market lot";
 
-        if (_iEnteredQty != string.Empty && Convert.ToInt32(_iEnteredQty) > Convert.ToInt32(strOrigPos))
+        if (bNumeric && iEnteredQty > Convert.ToInt32(strOrigPos))
         {
             if (strBuyOrSell.Trim() == "1")
             {
@@ -271,8 +277,11 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
     protected void imgSubmit_Click(object sender, EventArgs e)
     {
+        if (!Page.IsValid)
+            return;
+
         User objLoggedInUser = SessionManager.GetLoggedinUser;
-        int retVal = GatewayManager.SendPosConvRequest_Old(strScripDet, objLoggedInUser.UserCode, hidPosQty.Value.Trim(), strProdType, strBuyOrSell, objLoggedInUser.UserId, objLoggedInUser.UserInfo.OCTransactionDBConString, objLoggedInUser.UserInfo.OCMsmqpath, objLoggedInUser.OCToken);
+        int retVal = objLoggedInUser == null ? 1 : GatewayManager.SendPosConvRequest_Old(strScripDet, objLoggedInUser.UserCode, hidPosQty.Value.Trim(), strProdType, strBuyOrSell, objLoggedInUser.UserId, objLoggedInUser.UserInfo.OCTransactionDBConString, objLoggedInUser.UserInfo.OCMsmqpath, objLoggedInUser.OCToken);
 
         if (retVal == 0)
         {

@@ -17,7 +17,7 @@ public class PositionConversionTests
         objClient.GetStringAsync(C_S_SITE + "signin.axd?UserId=U1&OCToken=T1&UserCode=C1&LoginMode=" + iLoginMode
             + "&ManagerVersion=" + Uri.EscapeDataString(strManagerVersion) + "&OCMsmqpath=" + Uri.EscapeDataString(strQueuePath)).Wait();
         strPageUrl = C_S_SITE + "positionconversion_old.aspx?posQty=100&MktLot=50&prodType=" + strProdType + "&buySell=" + strBuySell
-            + "&scripDet=" + Uri.EscapeDataString("1=RELIANCE|2=" + iMktSegId);
+            + "&scripDet=" + Uri.EscapeDataString("1=M&M|2=" + iMktSegId);
         return objClient.GetStringAsync(strPageUrl).Result;
     }
 
@@ -48,7 +48,7 @@ public class PositionConversionTests
     public void OpenShowsScripQuantityAndConversion(string strProdType, string strBuySell, int iMktSegId, string strManagerVersion, string strConversion)
     {
         string strPage = Open(strProdType, strBuySell, iMktSegId, strManagerVersion, 1, ".");
-        Assert.Contains("<span id=\"lblScripDesc\">RELIANCE</span>", strPage);
+        Assert.Contains("<span id=\"lblScripDesc\">M&amp;M</span>", strPage);
         Assert.Contains("value=\"100\" name=\"txtQty\"", strPage);
         Assert.Contains("<div id=\"divConv\">" + strConversion + "</div>", strPage);
     }
@@ -61,10 +61,12 @@ public class PositionConversionTests
     [InlineData("M", "2", "150", "Quantity cannot be greater than Sell Position")]
     [InlineData("M", "3", "150", "Quantity cannot be greater than Net Position")]
     [InlineData("M", "1", "0", "Quantity cannot be 0")]
+    [InlineData("M", "1", "abc", "Quantity must be a number")]
     public void SubmitShowsEachRuleOfTheQuantity(string strProdType, string strBuySell, string strQty, string strMessage)
     {
         string strPage = Submit(Open(strProdType, strBuySell, 1, "9.1.0.4", 1, @".\private$\posconv"), strQty);
         Assert.Contains("<ul><li>" + strMessage + "</li></ul>", strPage);
+        Assert.Contains("<span id=\"lblStatus\"></span>", strPage);
     }
 
     [Fact]
@@ -75,7 +77,7 @@ public class PositionConversionTests
         Assert.Contains("<span id=\"lblStatus\">Conversion request placed successfully. Check Order Messages for status</span>", strPage);
         Assert.Contains("<script>ClosePage();</script>", strPage);
         MessageQueue objQueue = new MessageQueue(strQueuePath) { Formatter = new XmlMessageFormatter(new[] { typeof(string) }) };
-        Assert.Equal("1=RELIANCE|2=1|8=C1|9=50|10=M|11=1|12=U1|13=T1", objQueue.Receive(TimeSpan.FromSeconds(5)).Body);
+        Assert.Equal("1=M&M|2=1|8=C1|9=50|10=M|11=1|12=U1|13=T1", objQueue.Receive(TimeSpan.FromSeconds(5)).Body);
 
         strPage = Submit(Open("M", "1", 1, "9.1.0.4", 2, strQueuePath), "50");
         Assert.Contains("<span id=\"lblStatus\">Conversion request placed successfully.</span>", strPage);
@@ -84,6 +86,15 @@ public class PositionConversionTests
         // Mono's RabbitMQ provider keeps a closed connection once a sender switches hosts, so the unreachable queue goes last.
         strPage = Submit(Open("M", "1", 1, "9.1.0.4", 1, @"localhost:5999\private$\posconv"), "50");
         Assert.Contains("<span id=\"lblStatus\">Error occurred while placing conversion request.</span>", strPage);
+    }
+
+    [Fact]
+    public void SubmitWithoutSignInShowsTheConversionAndAnError()
+    {
+        strPageUrl = C_S_SITE + "positionconversion_old.aspx?posQty=100&prodType=M&buySell=1&scripDet=" + Uri.EscapeDataString("1=M&M|2=4");
+        string strPage = objClient.GetStringAsync(strPageUrl).Result;
+        Assert.Contains("<div id=\"divConv\">Convert from Buy Margin to Buy Delivery</div>", strPage);
+        Assert.Contains("<span id=\"lblStatus\">Error occurred while placing conversion request.</span>", Submit(strPage, "50"));
     }
 
     [Fact]
