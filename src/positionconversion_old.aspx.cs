@@ -65,7 +65,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
         {
             if (Request.QueryString["posQty"] != null)
             {
-                iLot = Request.QueryString["posQty"].ToString();
+                iLot = Request.QueryString["posQty"];
                 strOrigPos = iLot;
                 if (!IsPostBack)
                     txtQty.Text = iLot;
@@ -73,7 +73,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
             if (Request.QueryString["scripDet"] != null)
             {
-                strScripDet = Request.QueryString["scripDet"].ToString();
+                strScripDet = Request.QueryString["scripDet"];
                 strSplitStr = strScripDet.Split("|".ToCharArray());
                 strScripDesc = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_SCRIP_NAME).ToString());
                 _iMktSegId = _iMktSegID = Convert.ToInt32(CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_MARKET_SEGMENT_ID).ToString()));
@@ -87,14 +87,14 @@ public class PositionConversion_Old : LORVETRO.BasePage
             }
 
             if (Request.QueryString["prodType"] != null)
-                strProdType = Request.QueryString["prodType"].ToString();
+                strProdType = Request.QueryString["prodType"];
 
             if (Request.QueryString["buySell"] != null)
-                strBuyOrSell = Request.QueryString["buySell"].ToString();
+                strBuyOrSell = Request.QueryString["buySell"];
             
 
             if (Request.QueryString["MktLot"] != null)
-                iMktLot = Convert.ToInt32(Request.QueryString["MktLot"].ToString());
+                iMktLot = Convert.ToInt32(Request.QueryString["MktLot"]);
         }
 
         if (strProdType.Length > 0)
