@@ -48,7 +48,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
     private void PopulateParameters()
     {
-        string iLot = string.Empty;
+        string strLot = string.Empty;
         string strScripDesc  = String.Empty;
         string[] strSplitStr = null;
         int _iMktSegId = 0;
@@ -65,10 +65,10 @@ public class PositionConversion_Old : LORVETRO.BasePage
         {
             if (Request.QueryString["posQty"] != null)
             {
-                iLot = Request.QueryString["posQty"];
-                strOrigPos = iLot;
+                strLot = Request.QueryString["posQty"];
+                strOrigPos = strLot;
                 if (!IsPostBack)
-                    txtQty.Text = iLot;
+                    txtQty.Text = strLot;
             }
 
             if (Request.QueryString["scripDet"] != null)
@@ -222,12 +222,12 @@ public class PositionConversion_Old : LORVETRO.BasePage
 
     protected void cvScripProfile_ServerValidate(object source, ServerValidateEventArgs args)
     {
-        string _iEnteredQty = hidPosQty.Value.Trim();
+        string strEnteredQty = hidPosQty.Value.Trim();
         string _strErrorMsg = string.Empty;
         int iEnteredQty;
-        bool bNumeric = int.TryParse(_iEnteredQty, out iEnteredQty);
+        bool bNumeric = int.TryParse(strEnteredQty, out iEnteredQty);
 
-        if (_iEnteredQty == string.Empty)
+        if (strEnteredQty == string.Empty)
             _strErrorMsg += "Quantity cannot be blank";
         else if (!bNumeric)
             _strErrorMsg += "Quantity must be a number";
@@ -258,7 +258,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
             }
         }
 
-        if (_iEnteredQty == "0")
+        if (strEnteredQty == "0")
         {
             _strErrorMsg += "Quantity cannot be 0";
         }
