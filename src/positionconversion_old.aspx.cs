@@ -51,7 +51,6 @@ public class PositionConversion_Old : LORVETRO.BasePage
         string strLot = string.Empty;
         string strScripDesc  = String.Empty;
         string[] strSplitStr = null;
-        int _iMktSegId = 0;
 
         User objLoggedinUser = SessionManager.GetLoggedinUser;
         if (objLoggedinUser != null)
@@ -76,7 +75,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                 strScripDet = Request.QueryString["scripDet"];
                 strSplitStr = strScripDet.Split("|".ToCharArray());
                 strScripDesc = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_SCRIP_NAME).ToString());
-                _iMktSegId = _iMktSegID = Convert.ToInt32(CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_MARKET_SEGMENT_ID).ToString()));
+                _iMktSegID = Convert.ToInt32(CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_MARKET_SEGMENT_ID).ToString()));
 
             	strSeries = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_SERIES).ToString());
                 strExpiryDate = CommonMethods.FindValue(strSplitStr, ((int)Fields.FLD_SCRIP_FS_EXPIRYDATE).ToString());
@@ -104,7 +103,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
             {
                 if (strBuyOrSell == "1")
                 {
-                    switch ((ProductType)_iMktSegId)
+                    switch ((ProductType)_iMktSegID)
                     {
                         case ProductType.PRODUCT_CM:
                         case ProductType.PRODUCT_BSE_SLBM_ID:
@@ -128,7 +127,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                 }
                 else if (strBuyOrSell == "2")
                 {
-                    switch ((ProductType)_iMktSegId)
+                    switch ((ProductType)_iMktSegID)
                     {
                         case ProductType.PRODUCT_CM:
                         case ProductType.PRODUCT_BSE_SLBM_ID:
@@ -154,7 +153,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
             {
                 if (strBuyOrSell == "1")
                 {
-                    switch ((ProductType)_iMktSegId)
+                    switch ((ProductType)_iMktSegID)
                     {
                         case ProductType.PRODUCT_CM:
                         case ProductType.PRODUCT_BSE_SLBM_ID:
@@ -179,7 +178,7 @@ public class PositionConversion_Old : LORVETRO.BasePage
                 }
                 else if (strBuyOrSell == "2")
                 {
-                    switch ((ProductType)_iMktSegId)
+                    switch ((ProductType)_iMktSegID)
                     {
                         case ProductType.PRODUCT_CM:
                         case ProductType.PRODUCT_BSE_SLBM_ID:
